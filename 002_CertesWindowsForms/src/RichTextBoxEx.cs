@@ -10,7 +10,7 @@ using System;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using Certes.Resources;
+using Certes.AuctionIntelligence.Common.ResX;
 
 namespace Certes.Windows.Forms
 {

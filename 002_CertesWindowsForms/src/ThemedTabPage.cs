@@ -35,12 +35,12 @@ namespace Certes.Windows.Forms
 				int width = (int)e.Graphics.VisibleClipBounds.Width;
 				int height = (int)e.Graphics.VisibleClipBounds.Height;
 
-				// For a partial clip, only the innermost child covering it is repainted, and the
-				// method then returns without a full repaint.
+				// For a partial clip, only the innermost child covering it is repainted. If no
+				// child wholly contains it, the whole page is repainted.
 				if (left != 0 || top != 0 || width != Width || height != Height)
 				{
-					PaintChildrenBackground(e.Graphics, this, new Rectangle(left, top, width, height), 0, 0);
-					return;
+					if (PaintChildrenBackground(e.Graphics, this, new Rectangle(left, top, width, height), 0, 0))
+						return;
 				}
 
 				ThemedPaintBackground(e.Graphics, 0, 0, Width, Height, 0, 0);

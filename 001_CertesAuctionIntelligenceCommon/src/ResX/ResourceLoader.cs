@@ -1,6 +1,7 @@
 /*
  * Holds one shared ResourceManager built from the IntlResources type, so localized strings load
- * from resources named after that type's full name and assembly.
+ * from resources named after that type's full name and assembly, and a second over the resources
+ * named ResX.Resources in the same assembly, which hold the toolbar images and button ids.
  */
 using System.Resources;
 
@@ -12,6 +13,11 @@ namespace Certes.AuctionIntelligence.Common.ResX
 		public static ResourceManager	IntlResources
 		{
 			get { return _intlResources; }
+		}
+		private static ResourceManager	_resources = new ResourceManager(typeof(IntlResources).Namespace + ".Resources", typeof(IntlResources).Assembly);
+		public static ResourceManager	Resources
+		{
+			get { return _resources; }
 		}
 
 		public ResourceLoader()
