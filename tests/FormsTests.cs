@@ -37,6 +37,7 @@ namespace Certes.Tests
 					Assert.Equal(ToolBarButtonStyle.Separator, button.Style);
 					continue;
 				}
+				Assert.Same(toolBar, button.Parent);
 				Assert.Equal(expected[i], button.Tag);
 				Assert.False(string.IsNullOrEmpty(button.ToolTipText));
 				Assert.Equal(new Size(16, 16), toolBar.ImageList.Images[button.ImageIndex].Size);

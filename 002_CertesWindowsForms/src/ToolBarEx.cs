@@ -64,7 +64,17 @@ namespace Certes.Windows.Forms
 				index++;
 			}
 			_positions.Insert(index, position);
-			Buttons.Insert(index, button);
+
+			// Mono's Buttons.Insert does not give the button its toolbar, which then never lays
+			// it out, so the buttons are added again in their new order.
+			List<ToolBarButton> buttons = new List<ToolBarButton>();
+			foreach (ToolBarButton added in Buttons)
+			{
+				buttons.Add(added);
+			}
+			buttons.Insert(index, button);
+			Buttons.Clear();
+			Buttons.AddRange(buttons.ToArray());
 		}
 	}
 }
