@@ -33,9 +33,9 @@ namespace Certes.Windows.Forms
 
 		private void OnLoad(object sender, EventArgs e)
 		{
-			// Runs only when the OS major version is above 4, the minor version is above 0, and a
-			// manifest file sits beside the executable.
-			if (Environment.OSVersion.Version.Major > 4 && Environment.OSVersion.Version.Minor > 0 && File.Exists(Application.ExecutablePath + ".manifest"))
+			// Runs only when the OS version is 5.1 or later and a manifest file sits beside the
+			// executable.
+			if (Environment.OSVersion.Version >= new Version(5, 1) && File.Exists(Application.ExecutablePath + ".manifest"))
 			{
 				for (int x = 0; x < m_frmForm.Controls.Count; x++)
 				{
@@ -70,7 +70,7 @@ namespace Certes.Windows.Forms
 
 		public static void ThemeControlForXP(Control control)
 		{
-			if (Environment.OSVersion.Version.Major > 4 && Environment.OSVersion.Version.Minor > 0 && File.Exists(Application.ExecutablePath + ".manifest"))
+			if (Environment.OSVersion.Version >= new Version(5, 1) && File.Exists(Application.ExecutablePath + ".manifest"))
 			{
 				for (int x = 0; x < control.Controls.Count; x++)
 				{

@@ -276,7 +276,8 @@ namespace Certes.Windows.Forms
 				// draw while its HDC is held.
 				graphics.ReleaseHdc(HDC);
 			}
-			graphics.DrawString(this.Text, this.Font, new SolidBrush(TextColor), GLYPHSIZE, (Height - textHeight) / 2f);
+			using (SolidBrush brush = new SolidBrush(TextColor))
+				graphics.DrawString(this.Text, this.Font, brush, GLYPHSIZE, (Height - textHeight) / 2f);
 			if (Focused)
 			{
 				// The focus rectangle starts one pixel right of the glyph and extends one pixel

@@ -85,10 +85,11 @@ namespace Certes.Windows.Forms
 
 		protected override void WndProc(ref Message message)
 		{
-			if (UseTheme)
+			if (_useTheme)
 			{
-				// Checked only while themed: this message reapplies the theme settings before the
-				// base handler runs, and all other messages go straight to the base handler.
+				// Checked whenever theming was requested, so that styles switched on or off are
+				// followed: this message reapplies the theme settings before the base handler
+				// runs, and all other messages go straight to the base handler.
 				if (message.Msg == 0x31A)
 					UpdateThemeMode();
 			}
@@ -164,7 +165,8 @@ namespace Certes.Windows.Forms
 				graphics.ReleaseHdc(HDC);
 			}
 
-			graphics.DrawString(Text, Font, new SolidBrush(TextColor), 7, 0);
+			using (SolidBrush brush = new SolidBrush(TextColor))
+				graphics.DrawString(Text, Font, brush, 7, 0);
 		}
 
 		private int GetCaptionWidth(Graphics graphics)
