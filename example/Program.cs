@@ -1,6 +1,6 @@
 /*
  * Example host of both libraries: a themed form whose themed tab page holds a group box with a
- * check box, a label showing a site's currency from the 001 library, a plain button and the rich
+ * check box, a label showing a site's currency from the Common library, a plain button and the rich
  * text editor with its toolbar.
  */
 using System;

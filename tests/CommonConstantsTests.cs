@@ -1,5 +1,5 @@
 /*
- * Tests of the 001 library's jobs as a caller uses them: site mapping, currencies, redirect URLs,
+ * Tests of the Common library's jobs as a caller uses them: site mapping, currencies, redirect URLs,
  * the password character, subscription items and the licence-check record.
  */
 using System;

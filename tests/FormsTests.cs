@@ -1,5 +1,5 @@
 /*
- * Tests of the 002 library's controls, run under Xvfb with Mono's visual-style engine
+ * Tests of the Windows Forms library's controls, run under Xvfb with Mono's visual-style engine
  * (MONO_VISUAL_STYLES=gtkplus), as .ci/run runs them. They share one class so that xunit runs them
  * one after another on one thread.
  */
