@@ -111,11 +111,11 @@ namespace Certes.Windows.Forms
 		{
 			get
 			{
-				int red, blue, green;
+				int red, green, blue;
 
-				if (UseTheme && UXThemeWrapper.GetTextColor("BUTTON", "CHECKBOX", ModeName, out red, out blue, out green))
+				if (UseTheme && UXThemeWrapper.GetTextColor("BUTTON", "CHECKBOX", ModeName, out red, out green, out blue))
 				{
-					return Color.FromArgb(red, blue, green);
+					return Color.FromArgb(red, green, blue);
 				}
 
 				return Color.Black;

@@ -28,13 +28,13 @@ namespace Certes.Windows.Forms
 		{
 			get
 			{
-				int red, blue, green;
+				int red, green, blue;
 
 				// Always asks the theme for the NORMAL group box colour, falling back to black
 				// when the lookup fails.
-				if (UXThemeWrapper.GetTextColor("BUTTON", "GROUPBOX", "NORMAL", out red, out blue, out green))
+				if (UXThemeWrapper.GetTextColor("BUTTON", "GROUPBOX", "NORMAL", out red, out green, out blue))
 				{
-					return Color.FromArgb(red, blue, green);
+					return Color.FromArgb(red, green, blue);
 				}
 
 				return Color.Black;
