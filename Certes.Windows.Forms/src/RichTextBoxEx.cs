@@ -188,7 +188,7 @@ namespace Certes.Windows.Forms
 			_toolBar.AddToolBarButton(_tbbCopy, (Bitmap)_rmResources.GetObject("Copy16"), Color.White, _rmResources.GetString("ToolBar.Copy.Id"), 4);
 			_toolBar.AddToolBarButton(_tbbPaste, (Bitmap)_rmResources.GetObject("Paste16"), Color.Black, _rmResources.GetString("ToolBar.Paste.Id"), 6);
 
-			_toolBar.AddToolBarButtonSeparator(CONST_INDENT_DEFAULT);
+			_toolBar.AddToolBarButtonSeparator(10);
 
 			_toolBar.AddToolBarButton(_tbbBold, (Bitmap)_rmResources.GetObject("Bold16"), Color.White, _rmResources.GetString("ToolBar.Bold.Id"), 12);
 			_toolBar.AddToolBarButton(_tbbItalic, (Bitmap)_rmResources.GetObject("Italic16"), Color.White, _rmResources.GetString("ToolBar.Italic.Id"), 14);
