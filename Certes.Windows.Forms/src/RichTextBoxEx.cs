@@ -293,11 +293,9 @@ namespace Certes.Windows.Forms
 
 		private void RichTextBox_KeyUp(object sender, KeyEventArgs e)
 		{
-			Keys keyCode = e.KeyCode;
-
 			if(e.Control)
 			{
-				switch(keyCode)
+				switch(e.KeyCode)
 				{
 					case KEY_BOLD:
 					{

@@ -188,12 +188,9 @@ namespace Certes.Windows.Forms
 
 			if (UseTheme)
 			{
-				int x = e.X;
-				int y = e.Y;
-
 				// The control is hot only while the pointer is inside its bounds. Invalidating
 				// only when the flag changes avoids a repaint on every move.
-				bool mouseover = ((x >= 0) && (x < Width) && (y >= 0) && (y < Height)) ? true : false;
+				bool mouseover = (e.X >= 0) && (e.X < Width) && (e.Y >= 0) && (e.Y < Height);
 
 				if (is_hot != mouseover)
 				{
